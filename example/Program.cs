@@ -24,7 +24,7 @@ public class Host {
 			case "tap":
 				string[] xy = rest.Split(' ');
 				GUI.tap = new Vector2(number(xy[0]), number(xy[1]));
-				frames(1);
+				frames(2);
 				return "";
 			case "touch":
 				if (!scene.buttons.ContainsKey(rest)) return "no button " + rest + "\n";
@@ -74,7 +74,7 @@ public class Host {
 			Renderer r = go.GetComponent<Renderer>();
 			Light l = go.GetComponent<Light>();
 			TextMesh t = go.GetComponent<TextMesh>();
-			string what = r != null && r.enabled ? r.sharedMaterial?.color.ToString() : l != null && l.enabled ? "light" : null;
+			string what = r != null && r.enabled ? r.sharedMaterial?.color.ToString() ?? "" : l != null && l.enabled ? "light" : null;
 			if (what == null) continue;
 			if (t != null) what = "text \"" + t.text + "\"";
 			Collider c = go.GetComponent<Collider>();

@@ -148,9 +148,13 @@ public class Scene {
 		for (int i = 0; i < 3; i++) c.parts3[i] = road("part" + (i + 8), -500 + 500 * i, desert_mat);
 		for (int i = 1; i <= 10; i++)
 			Resources.Register("part" + i, road("part" + i, 0, i > 7 ? desert_mat : road_mat));
-		Resources.Register("start", box("start", Vector3.zero, new Vector3(22, 1, 30), false, props));
+		// The race's start and finish, laid out round the point that Set_racing_Car puts them at.
+		var course = new Vector3(37.13f, 31.262f, 0);
+		var start = new GameObject("start");
+		box("start line", course, new Vector3(22, 0.1f, 4), false, props).transform.parent = start.transform;
+		Resources.Register("start", start);
 		var finish = new GameObject("finish");
-		var line = box("finish", Vector3.zero, new Vector3(40, 10, 2), true);
+		var line = box("finish", course, new Vector3(40, 10, 2), true, props);
 		line.transform.parent = finish.transform;
 		line.AddComponent<finish_line>();
 		Resources.Register("finish", finish);

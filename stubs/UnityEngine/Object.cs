@@ -65,7 +65,7 @@ namespace UnityEngine {
 		}
 
 		static GameObject make_copies(GameObject original, Transform parent, Dictionary<object, object> map) {
-			var go = new GameObject(original.name, original.prefab);
+			var go = new GameObject(original.name);
 			go.tag = original.tag;
 			go.active_self = original.active_self;
 			map[original] = go;

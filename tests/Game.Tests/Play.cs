@@ -40,6 +40,45 @@ public class Play {
 	public string Screen() { return host.Run("screen"); }
 	public bool Shows(string text) { return GUI.drawn.Any(d => d.text == text); }
 
+	/// <summary>Taps the button drawn with an empty text under the label (a traffic mode, a location).</summary>
+	public void Choose(string label) {
+		var l = GUI.drawn.First(d => d.text == label);
+		float x = l.rect.x + l.rect.width / 2;
+		var b = GUI.drawn.First(d => d.kind == "Button" && d.text == "" && d.rect.x <= x && x < d.rect.x + d.rect.width);
+		host.Run($"tap {b.rect.x + b.rect.width / 2} {b.rect.y + b.rect.height / 2}");
+	}
+
+	/// <summary>Play, a traffic mode and a location, then the fades until the run shows.</summary>
+	public void StartRun(string mode = "One Way", string location = "Highway") {
+		Frames(1);
+		Tap("Play");
+		Choose(mode);
+		Choose(location);
+		Until(() => ApplicationModel.level == 1 && game.loading_index == 0);
+	}
+
+	/// <summary>Runs frames until the condition holds (at most a few minutes of game time); the texts
+	/// drawn meanwhile are gathered in seen.</summary>
+	public void Until(Func<bool> done) {
+		for (int i = 0; i < 60 * 200 && !done(); i++) {
+			Frames(1);
+			seen.UnionWith(GUI.drawn.Select(d => d.text));
+		}
+	}
+	public HashSet<string> seen = new HashSet<string>();
+
+	/// <summary>Holds a HUD button for a number of frames.</summary>
+	public void Hold(string button, int frames) {
+		Run("touch " + button, "frames " + frames, "release " + button);
+	}
+
+	/// <summary>Steers off the road and waits for the results.</summary>
+	public void Crash() {
+		Run("touch gas", "touch left");
+		Until(() => ApplicationModel.show_result);
+		Run("release left", "release gas", "frames 1");
+	}
+
 	/// <summary>Taps the button of the last frame that reads text.</summary>
 	public void Tap(string text) {
 		var b = GUI.drawn.First(d => d.kind == "Button" && d.text == text);
