@@ -63,7 +63,7 @@ public class Host {
 	}
 
 	/// <summary>The renderer's and the speaker's part: what is within the camera's view distance,
-	/// and the sounds playing.</summary>
+	/// with its position and heading (yaw 0 drives toward +z), and the sounds playing.</summary>
 	string view() {
 		var s = new StringBuilder();
 		Vector3 eye = scene.camera.transform.position;
@@ -80,7 +80,7 @@ public class Host {
 			Collider c = go.GetComponent<Collider>();
 			if ((c != null ? c.bounds.Distance(eye) : Vector3.Distance(go.transform.position, eye)) > far) continue;
 			Transform root = go.transform.root;
-			s.AppendLine($"{(root == go.transform ? "" : root.name + "/")}{go.name} {go.transform.position} {what}");
+			s.AppendLine($"{(root == go.transform ? "" : root.name + "/")}{go.name} {go.transform.position} yaw {go.transform.eulerAngles.y:0} {what}");
 		}
 		if (!AudioListener.pause)
 			foreach (GameObject go in Engine.objects)

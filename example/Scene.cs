@@ -172,6 +172,7 @@ public class Scene {
 		c.sun = new GameObject("sun");
 		c.sun.AddComponent<Light>();
 		c.text_3d = new GameObject("text_3d");
+		c.text_3d.transform.position = new Vector3(0, 0, -1000);
 		c.text_3d.AddComponent<TextMesh>().text = "+20";
 		c.text_3d.AddComponent<MeshRenderer>().sharedMaterial = props;
 		c.toFollow = new GameObject("toFollow");

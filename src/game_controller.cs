@@ -496,6 +496,7 @@ public class game_controller : MonoBehaviour {
 		ApplicationModel.show_result=false;
 		isIniticialized=true;
 		ApplicationModel.level=1;
+		pause_button.GetComponent<CircularMenu>().ShowMenu(false);
 		traffic.inicialize_first();
 		Resources.UnloadUnusedAssets();
 		horn_parent.transform.parent=car.transform;
@@ -734,6 +735,7 @@ public class game_controller : MonoBehaviour {
 			if(fading.color.a<=0.08f && loading_index==2){
 				loading_index=0;
 				fading.color=Color.clear;
+				ApplicationModel.open_menu=false;
 				un_mute();
 			}
 			// The result screen appears at alpha 0.35 instead of full black, so the crash scene
@@ -1316,6 +1318,7 @@ public class game_controller : MonoBehaviour {
 				car.GetComponent<Drivetrain>().automatic=true;
 				start_timer_change_camera=true;
 				update_target=true;
+				base.GetComponent<CarCameras>().target=car.transform;
 				ApplicationModel.car=car;
 				light_car.transform.parent=null;
 				// allParts entries may already be destroyed after a run. open_main_menu rebuilds
