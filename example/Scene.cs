@@ -22,7 +22,12 @@ public class Scene {
 		return scene;
 	}
 
-	static Texture2D blank(string name) { return new Texture2D(8, 8) { name = name }; }
+	/// <summary>Blank art: a white square.</summary>
+	static Texture2D blank(string name) {
+		var t = new Texture2D(8, 8) { name = name };
+		for (int i = 0; i < 64; i++) t.SetPixel(i % 8, i / 8, Color.white);
+		return t;
+	}
 
 	/// <summary>Sets each script's unset textures and styles to blank placeholders, as the project's
 	/// assets would.</summary>

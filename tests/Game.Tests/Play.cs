@@ -67,6 +67,18 @@ public class Play {
 	}
 	public HashSet<string> seen = new HashSet<string>();
 
+	/// <summary>Runs one frame in which the player's car has moved dz ahead and the drivetrain reads
+	/// kmh, as On_playing sees them.</summary>
+	public void Step(float kmh, float dz = 0) {
+		Transform t = game.car.transform;
+		t.position = t.position + new Vector3(0, 0, dz);
+		game.car.GetComponent<Rigidbody>().velocity = Vector3.zero;
+		game.car.GetComponent<Drivetrain>().velo = kmh / 3.6f;
+		Frames(1);
+	}
+
+	public void Place(GameObject go, float x, float z) { go.transform.position = new Vector3(x, 0.5f, z); }
+
 	/// <summary>Holds a HUD button for a number of frames.</summary>
 	public void Hold(string button, int frames) {
 		Run("touch " + button, "frames " + frames, "release " + button);
