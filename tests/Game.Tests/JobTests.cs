@@ -25,6 +25,7 @@ public class JobTests {
 		play.Tap("previous");
 		play.Frames(2);
 		Assert.Same(play.scene.cars[4], play.game.car);
+		Assert.Same(play.game.car.transform, play.scene.camera.GetComponent<CarCameras>().target);
 		Assert.True(play.Shows("3000$") && play.Shows("BUY") && !play.Shows("Play"));
 		play.Frames(70);
 		play.Tap("next");
@@ -188,6 +189,8 @@ public class JobTests {
 		play.Frames(200);
 		Assert.Equal(0, ApplicationModel.level);
 		Assert.True(play.Shows("Play") && play.Shows("TOP 3:") && play.Shows("next"));
+		play.StartRun();
+		Assert.True(play.Shows("pause") && play.Shows("0.00km"));
 	}
 
 	[Fact]
@@ -226,6 +229,9 @@ public class JobTests {
 		Assert.Equal(ApplicationModel.isWin, play.Shows("#1"));
 		Assert.Equal(!ApplicationModel.isWin, play.Shows("#2"));
 		Assert.True(play.Shows("#1 place:"));
+		var settings = play.scene.camera.GetComponent<show_settings>();
+		Assert.Equal((settings.racing_car, settings.car), (settings.car_2d_1.GetPixel(0, 0), settings.car_2d_2.GetPixel(0, 0)));
+		Assert.Equal(Color.red, settings.car);
 	}
 
 	[Fact]
