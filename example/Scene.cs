@@ -55,9 +55,7 @@ public class Scene {
 		go.transform.parent = parent;
 		go.transform.localPosition = position;
 		go.transform.localScale = scale;
-		var t = go.AddComponent<GUITexture>();
-		t.texture = blank(name);
-		return t;
+		return go.AddComponent<GUITexture>();
 	}
 
 	static CircularMenu menu(string name, Transform parent, game_controller receiver, Vector2 center, float radius, params string[] items) {

@@ -69,7 +69,6 @@ namespace UnityEngine {
 	/// <summary>A legacy screen-space texture: its transform position is a fraction of the screen
 	/// (origin bottom left), its scale a fraction of the screen's size, plus pixelInset.</summary>
 	public class GUITexture : Behaviour {
-		public Texture texture;
 		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 		public Rect pixelInset;
 		public Rect GetScreenRect() {
@@ -77,7 +76,7 @@ namespace UnityEngine {
 			return new Rect(p.x * Screen.width + pixelInset.x, p.y * Screen.height + pixelInset.y,
 				s.x * Screen.width + pixelInset.width, s.y * Screen.height + pixelInset.height);
 		}
-		public bool HitTest(Vector3 screenPosition) { return GetScreenRect().Contains(screenPosition); }
+		public bool HitTest(Vector3 screenPosition) { return GetScreenRect().Contains(new Vector2(screenPosition.x, screenPosition.y)); }
 	}
 
 	public static class Screen {

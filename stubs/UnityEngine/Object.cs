@@ -6,9 +6,6 @@ using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine {
-	[AttributeUsage(AttributeTargets.Field)]
-	public class SerializeField : Attribute { }
-
 	public class Object {
 		string object_name;
 		internal bool destroyed;
@@ -43,8 +40,7 @@ namespace UnityEngine {
 		}
 		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 
-		/// <summary>Copies a hierarchy as the engine does: the serialized fields (public or
-		/// [SerializeField]), with references into the copied hierarchy pointed at the copies and plain
+		/// <summary>Copies a hierarchy as the engine does: the serialized (public) fields, with references into the copied hierarchy pointed at the copies and plain
 		/// [Serializable] classes, arrays and lists copied; other fields keep their initial values.</summary>
 		static GameObject copy_tree(GameObject original) {
 			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
@@ -82,7 +78,7 @@ namespace UnityEngine {
 		}
 
 		static bool serialized(FieldInfo f) {
-			return (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized && !f.IsInitOnly;
+			return f.IsPublic && !f.IsNotSerialized && !f.IsInitOnly;
 		}
 
 		static object copy_value(object value, Dictionary<object, object> map) {
@@ -172,10 +168,7 @@ namespace UnityEngine {
 		internal bool awoken, started;
 		public Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-		public string tag { get { return gameObject.tag; } }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
-		public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
 	}
 
 	public class Behaviour : Component {

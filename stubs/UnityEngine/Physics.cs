@@ -13,7 +13,6 @@ namespace UnityEngine {
 	}
 
 	public class Collider : Component {
-		public bool enabled = true;
 		public bool isTrigger;
 		/// <summary>The box the collider fills, in the object's own space.</summary>
 		public Vector3 center, size = Vector3.one;
@@ -51,7 +50,7 @@ namespace UnityEngine {
 			foreach (GameObject go in Engine.objects)
 				if (go.activeInHierarchy)
 					foreach (Collider c in go.components.OfType<Collider>())
-						if (c.enabled && !c.isTrigger) yield return c.bounds;
+						if (!c.isTrigger) yield return c.bounds;
 		}
 		/// <summary>True when any collider but a trigger overlaps the box.</summary>
 		public static bool CheckBox(Vector3 center, Vector3 halfExtents) {

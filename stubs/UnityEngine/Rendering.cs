@@ -55,8 +55,8 @@ namespace UnityEngine {
 	public class FlareLayer : Behaviour { }
 	public class Light : Behaviour { }
 
-	public enum TextAlignment { Left, Center }
-	public enum TextAnchor { UpperLeft, MiddleCenter }
+	public enum TextAlignment { Center }
+	public enum TextAnchor { MiddleCenter }
 
 	public class TextMesh : Component {
 		public string text;
