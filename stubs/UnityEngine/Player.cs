@@ -46,11 +46,12 @@ namespace UnityEngine {
 
 	/// <summary>Kept in a file, one "key=value" a line, whose path the host sets.</summary>
 	public static class PlayerPrefs {
-		public static string path;
+		static string file;
 		static Dictionary<string, string> values;
+		/// <summary>Setting it reads the file anew.</summary>
+		public static string path { get { return file; } set { file = value; values = null; } }
 		static Dictionary<string, string> all() {
-			if (values == null || loaded_from != path) {
-				loaded_from = path;
+			if (values == null) {
 				values = new Dictionary<string, string>();
 				if (path != null && File.Exists(path))
 					foreach (string line in File.ReadAllLines(path)) {
@@ -60,7 +61,6 @@ namespace UnityEngine {
 			}
 			return values;
 		}
-		static string loaded_from;
 		static void set(string key, string value) {
 			all()[key] = value.Replace("\n", " ");
 			if (path != null) File.WriteAllLines(path, values.Select(p => p.Key + "=" + p.Value));
