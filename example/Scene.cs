@@ -117,7 +117,7 @@ public class Scene {
 		Material road_mat = new Material(Shader.Find("Standard")) { name = "road" };
 		Material desert_mat = new Material(Shader.Find("Standard")) { name = "desert_road" };
 		Material props = new Material(Shader.Find("Standard")) { name = "props" };
-		var engine = new AudioClip("engine", 2) ;
+		var engine = new AudioClip("engine", 2);
 		cars = new[] {
 			car(1, 180, 60, 0, 350, 1.0f, new Vector3(0, 0.5f, -200), engine),
 			car(2, 200, 70, 500, 450, 1.1f, new Vector3(60, 0.5f, -200), engine),

@@ -77,6 +77,7 @@ public class RuleTests {
 		play.Frames(200);
 		Assert.Equal((first, first), (PlayerPrefs.GetInt("money"), PlayerPrefs.GetInt("best")));
 		Assert.Contains("Appodeal: show interstitial", play.log.ToString());
+		Assert.Equal(0, Debug.errors);
 		play.Tap("Replay");
 		play.Frames(200);
 		play.Crash();
