@@ -11,12 +11,12 @@ public class Host {
 	public Scene scene;
 	HashSet<string> held = new HashSet<string>();
 
-	public Host(string save_dir) { scene = Scene.Load(save_dir); }
+	public Host(string save_dir) { scene = Scene.load(save_dir); }
 
 	static float number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
 	/// <summary>Carries out one command and returns what it prints.</summary>
-	public string Run(string line) {
+	public string run(string line) {
 		string[] words = line.Trim().Split(' ', 2);
 		string rest = words.Length > 1 ? words[1] : "";
 		switch (words[0]) {
@@ -98,7 +98,7 @@ public static class Program {
 			line = line.Trim();
 			if (line == "quit") break;
 			if (line == "" || line.StartsWith("#")) continue;
-			Console.Write(host.Run(line));
+			Console.Write(host.run(line));
 		}
 	}
 }

@@ -14,7 +14,7 @@ public class Scene {
 	public GameObject train, desert_train, menu_sign;
 
 	/// <summary>Loads the scene; PlayerPrefs and the leaderboard's store are kept in save_dir.</summary>
-	public static Scene Load(string save_dir) {
+	public static Scene load(string save_dir) {
 		Directory.CreateDirectory(save_dir);
 		PlayerPrefs.path = Path.Combine(save_dir, "playerprefs.txt");
 		var scene = new Scene();

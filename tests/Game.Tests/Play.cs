@@ -35,33 +35,33 @@ public class Play {
 		game = scene.controller;
 	}
 
-	public string Run(params string[] commands) { return string.Concat(commands.Select(host.Run)); }
-	public void Frames(int n) { host.frames(n); }
-	public string Screen() { return host.Run("screen"); }
-	public bool Shows(string text) { return GUI.drawn.Any(d => d.text == text); }
+	public string run(params string[] commands) { return string.Concat(commands.Select(host.run)); }
+	public void frames(int n) { host.frames(n); }
+	public string screen() { return host.run("screen"); }
+	public bool shows(string text) { return GUI.drawn.Any(d => d.text == text); }
 
 	/// <summary>Taps the button drawn with an empty text under the label (a traffic mode, a location).</summary>
-	public void Choose(string label) {
+	public void choose(string label) {
 		var l = GUI.drawn.First(d => d.text == label);
 		float x = l.rect.x + l.rect.width / 2;
 		var b = GUI.drawn.First(d => d.kind == "Button" && d.text == "" && d.rect.x <= x && x < d.rect.x + d.rect.width);
-		host.Run($"tap {b.rect.x + b.rect.width / 2} {b.rect.y + b.rect.height / 2}");
+		host.run($"tap {b.rect.x + b.rect.width / 2} {b.rect.y + b.rect.height / 2}");
 	}
 
 	/// <summary>Play, a traffic mode and a location, then the fades until the run shows.</summary>
-	public void StartRun(string mode = "One Way", string location = "Highway") {
-		Frames(1);
-		Tap("Play");
-		Choose(mode);
-		Choose(location);
-		Until(() => ApplicationModel.level == 1 && game.loading_index == 0);
+	public void start_run(string mode = "One Way", string location = "Highway") {
+		frames(1);
+		tap("Play");
+		choose(mode);
+		choose(location);
+		until(() => ApplicationModel.level == 1 && game.loading_index == 0);
 	}
 
 	/// <summary>Runs frames until the condition holds (at most a few minutes of game time); the texts
 	/// drawn meanwhile are gathered in seen.</summary>
-	public void Until(Func<bool> done) {
+	public void until(Func<bool> done) {
 		for (int i = 0; i < 60 * 200 && !done(); i++) {
-			Frames(1);
+			frames(1);
 			seen.UnionWith(GUI.drawn.Select(d => d.text));
 		}
 	}
@@ -69,31 +69,31 @@ public class Play {
 
 	/// <summary>Runs one frame in which the player's car has moved dz ahead and the drivetrain reads
 	/// kmh, as On_playing sees them.</summary>
-	public void Step(float kmh, float dz = 0) {
+	public void step(float kmh, float dz = 0) {
 		Transform t = game.car.transform;
 		t.position = t.position + new Vector3(0, 0, dz);
 		game.car.GetComponent<Rigidbody>().velocity = Vector3.zero;
 		game.car.GetComponent<Drivetrain>().velo = kmh / 3.6f;
-		Frames(1);
+		frames(1);
 	}
 
-	public void Place(GameObject go, float x, float z) { go.transform.position = new Vector3(x, 0.5f, z); }
+	public void place(GameObject go, float x, float z) { go.transform.position = new Vector3(x, 0.5f, z); }
 
 	/// <summary>Holds a HUD button for a number of frames.</summary>
-	public void Hold(string button, int frames) {
-		Run("touch " + button, "frames " + frames, "release " + button);
+	public void hold(string button, int frames) {
+		run("touch " + button, "frames " + frames, "release " + button);
 	}
 
 	/// <summary>Steers off the road and waits for the results.</summary>
-	public void Crash() {
-		Run("touch gas", "touch left");
-		Until(() => ApplicationModel.show_result);
-		Run("release left", "release gas", "frames 1");
+	public void crash() {
+		run("touch gas", "touch left");
+		until(() => ApplicationModel.show_result);
+		run("release left", "release gas", "frames 1");
 	}
 
 	/// <summary>Taps the button of the last frame that reads text.</summary>
-	public void Tap(string text) {
+	public void tap(string text) {
 		var b = GUI.drawn.First(d => d.kind == "Button" && d.text == text);
-		host.Run($"tap {b.rect.x + b.rect.width / 2} {b.rect.y + b.rect.height / 2}");
+		host.run($"tap {b.rect.x + b.rect.width / 2} {b.rect.y + b.rect.height / 2}");
 	}
 }
