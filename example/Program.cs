@@ -80,7 +80,7 @@ public class Host {
 			Collider c = go.GetComponent<Collider>();
 			if ((c != null ? c.bounds.Distance(eye) : Vector3.Distance(go.transform.position, eye)) > far) continue;
 			Transform root = go.transform.root;
-			s.AppendLine($"{(root == go.transform ? "" : root.name + "/")}{go.name} {go.transform.position} yaw {go.transform.eulerAngles.y:0} {what}");
+			s.AppendLine($"{(root == go.transform ? "" : root.name + "/")}{go.name} {go.transform.position} yaw {Mathf.RoundToInt(go.transform.eulerAngles.y) % 360} {what}");
 		}
 		if (!AudioListener.pause)
 			foreach (GameObject go in Engine.objects)
