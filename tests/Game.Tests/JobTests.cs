@@ -237,10 +237,14 @@ public class JobTests {
 	[Fact]
 	public void Trains_run_and_return_and_the_menu_sign_hides_in_a_run() {
 		var play = new Play();
-		play.frames(60 * 24);
-		float z = play.scene.train.transform.position.z;
-		Assert.True(z > 300 - 30 * 24 && z <= 400);
-		Assert.True(play.scene.desert_train.transform.position.z <= 400);
+		GameObject train = play.scene.train, desert_train = play.scene.desert_train;
+		play.frames(60 * 10);
+		train.transform.position = train.transform.position + new Vector3(2, 0, 0);
+		desert_train.transform.position = desert_train.transform.position + new Vector3(2, 0, 0);
+		play.frames(60 * 14);
+		Assert.InRange(train.transform.position.z, 300, 400);
+		Assert.InRange(desert_train.transform.position.z, 200, 400);
+		Assert.Equal((-23, 25), (train.transform.position.x, desert_train.transform.position.x));
 		Assert.True(play.scene.menu_sign.activeSelf);
 		play.start_run();
 		Assert.False(play.scene.menu_sign.activeSelf);
