@@ -40,8 +40,9 @@ namespace UnityEngine {
 		}
 		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 
-		/// <summary>Copies a hierarchy as the engine does: the serialized (public) fields, with references into the copied hierarchy pointed at the copies and plain
-		/// [Serializable] classes, arrays and lists copied; other fields keep their initial values.</summary>
+		/// <summary>Copies a hierarchy as the engine does: the serialized (public) fields, with
+		/// references into the copied hierarchy pointed at the copies and plain [Serializable] classes,
+		/// arrays and lists copied; other fields keep their initial values.</summary>
 		static GameObject copy_tree(GameObject original) {
 			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			GameObject root = make_copies(original, null, map);
@@ -116,12 +117,10 @@ namespace UnityEngine {
 		public GameObject gameObject { get { return this; } }
 
 		public GameObject() : this("New Game Object") { }
-		public GameObject(string name) : this(name, false) { }
-		internal GameObject(string name, bool prefab) {
+		public GameObject(string name) {
 			this.name = name;
-			this.prefab = prefab;
 			transform = (Transform)attach(new Transform());
-			if (!prefab) Engine.objects.Add(this);
+			Engine.objects.Add(this);
 		}
 
 		internal Component attach(Component c) {
