@@ -8,14 +8,15 @@ public class setfalse : MonoBehaviour {
 	
 	void Update () {
 		// This runs every frame, so the object hides or shows again as soon as the level changes.
+		// Only its renderer is switched: an inactive object would get no Update to show it again.
 		if(ApplicationModel.level == 1)
 		{
-			gameObject.SetActive(false);
+			GetComponent<Renderer>().enabled = false;
 
 		}
 		else
 		{
-			gameObject.SetActive(true);
+			GetComponent<Renderer>().enabled = true;
 		}
 	}
 }

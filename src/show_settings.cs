@@ -94,6 +94,7 @@ public class show_settings : MonoBehaviour
 			PlayerPrefs.SetInt ("Range", 100);
 		} else {
 			vSbarValue = PlayerPrefs.GetInt ("Range");
+			gameObject.GetComponent<Camera> ().farClipPlane = vSbarValue;
 		}
 
 		ApplicationModel.money = PlayerPrefs.GetInt ("money");

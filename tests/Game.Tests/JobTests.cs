@@ -96,6 +96,7 @@ public class JobTests {
 		Assert.Equal(177, PlayerPrefs.GetInt("Range"));
 		var again = new Play(play.save_dir);
 		again.frames(1);
+		Assert.Equal(177, again.scene.camera.GetComponent<Camera>().farClipPlane);
 		again.tap("SETTINGS");
 		Assert.True(again.shows("Quality: Normal") && again.shows("Steering: TILT") && again.shows("Acceleration: AUTO") && again.shows("Left-Hand Traffic"));
 		Assert.Equal((2, 1, 1), (ApplicationModel.steering_mode, ApplicationModel.auto_acc, ApplicationModel.is_left_handed));
@@ -235,7 +236,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Trains_run_and_return_and_the_menu_sign_hides_in_a_run() {
+	public void Trains_run_and_return_and_the_menu_sign_hides_in_a_run_and_shows_again_in_the_menu() {
 		var play = new Play();
 		GameObject train = play.scene.train, desert_train = play.scene.desert_train;
 		play.frames(60 * 10);
@@ -245,8 +246,14 @@ public class JobTests {
 		Assert.InRange(train.transform.position.z, 300, 400);
 		Assert.InRange(desert_train.transform.position.z, 200, 400);
 		Assert.Equal((-23, 25), (train.transform.position.x, desert_train.transform.position.x));
-		Assert.True(play.scene.menu_sign.activeSelf);
+		Renderer sign = play.scene.menu_sign.GetComponent<Renderer>();
+		System.Func<bool> shown = () => sign.gameObject.activeInHierarchy && sign.enabled;
+		Assert.True(shown());
 		play.start_run();
-		Assert.False(play.scene.menu_sign.activeSelf);
+		Assert.False(shown());
+		play.tap("pause");
+		play.tap("Main Menu");
+		play.frames(300);
+		Assert.True(shown());
 	}
 }

@@ -126,7 +126,7 @@ public class RuleTests {
 	}
 
 	[Fact]
-	public void Auto_acceleration_drives_without_a_touch_tilt_steers_and_the_horn_sounds_and_lights() {
+	public void Auto_acceleration_drives_without_a_touch_tilt_and_the_drawn_wheel_steer_alike_and_the_horn_sounds_and_lights() {
 		var play = new Play();
 		PlayerPrefs.SetInt("Acceleration", 1);
 		PlayerPrefs.SetInt("Steering", 2);
@@ -139,12 +139,22 @@ public class RuleTests {
 		Assert.True(play.game.absVelo < speed - 20);
 		play.run("tilt 0.5", "frames 30", "tilt 0", "frames 30");
 		Assert.True(play.game.car.transform.position.x > 1);
+		ApplicationModel.steering_mode = 1;
+		play.frames(1);
+		Assert.True(play.shows("steeringWheelTexture"));
+		play.run("touch left", "frames 1", "release left");
+		float left = play.game.car.GetComponent<CarDynamics>().steer;
+		play.run("touch right", "frames 1", "release right");
+		Assert.True(left < -0.3f);
+		Assert.Equal(-left, play.game.car.GetComponent<CarDynamics>().steer, 3);
 		play.run("touch horn", "frames 2");
 		Assert.Contains("sound horn", play.run("view"));
 		Assert.True(play.game.light_car.GetComponent<Light>().enabled);
 		play.run("release horn", "frames 2");
 		Assert.DoesNotContain("sound horn", play.run("view"));
 		Assert.False(play.game.light_car.GetComponent<Light>().enabled);
+		play.tap("pause");
+		Assert.False(play.shows("steeringWheelTexture"));
 	}
 
 	[Fact]

@@ -1,7 +1,8 @@
 // Replacement for the car physics kit's MobileCarController: the player's touch controls, read from
 // the GUITextures of its buttons. Throttle (full with no touch when Acceleration is AUTO, unless
 // braking), brake, steering after ApplicationModel.steering_mode (0 the left and right buttons,
-// 1 a touch on the wheel, 2 the tilt), and the handbrake button, which is the horn.
+// 1 a touch on the wheel, 2 the tilt), and the handbrake button, which is the horn. In the wheel
+// mode it draws the wheel while the driving HUD (the brake button) shows.
 using UnityEngine;
 
 public class MobileCarController : MonoBehaviour {
@@ -19,8 +20,9 @@ public class MobileCarController : MonoBehaviour {
 	public float x_pos;
 	/// <summary>The brake input, 0 to 1.</summary>
 	public float brake;
-	/// <summary>Where the wheel is, in screen pixels.</summary>
-	public Rect wheel=new Rect(20,20,240,240);
+	/// <summary>Where the wheel is, in screen pixels from the bottom left: centred between the
+	/// centres of the left and right buttons as the example's HUD places them in the wheel mode.</summary>
+	public Rect wheel=new Rect(6.11f,20,220,220);
 
 	void Update(){
 		bool gas=false,stop=false,to_left=false,to_right=false,horn=false;
@@ -48,6 +50,12 @@ public class MobileCarController : MonoBehaviour {
 		}
 		GetComponent<CarDynamics>().steer=steer;
 		ApplicationModel.horn=horn;
+	}
+
+	void OnGUI(){
+		if(ApplicationModel.steering_mode==1 && brakeButton.texture && brakeButton.texture.gameObject.activeInHierarchy){
+			GUI.DrawTexture(new Rect(wheel.x,Screen.height-wheel.y-wheel.height,wheel.width,wheel.height),steeringWheelTexture);
+		}
 	}
 
 	bool held(TouchButton button,Touch touch){
