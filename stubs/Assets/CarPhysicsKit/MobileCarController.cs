@@ -53,13 +53,17 @@ public class MobileCarController : MonoBehaviour {
 	}
 
 	void OnGUI(){
-		if(ApplicationModel.steering_mode==1 && brakeButton.texture && brakeButton.texture.gameObject.activeInHierarchy){
+		if(ApplicationModel.steering_mode==1 && shown(brakeButton)){
 			GUI.DrawTexture(new Rect(wheel.x,Screen.height-wheel.y-wheel.height,wheel.width,wheel.height),steeringWheelTexture);
 		}
 	}
 
 	bool held(TouchButton button,Touch touch){
-		return button.texture && button.texture.enabled && button.texture.gameObject.activeInHierarchy && button.texture.HitTest(touch.position);
+		return shown(button) && button.texture.HitTest(touch.position);
+	}
+
+	bool shown(TouchButton button){
+		return button.texture && button.texture.enabled && button.texture.gameObject.activeInHierarchy;
 	}
 }
 
