@@ -33,7 +33,7 @@ public class emergency_brake : MonoBehaviour
 
                 // Without a blocker Rigidbody, this 0 halts forward motion.
                 float temp = 0;
-                if (other.transform.parent.gameObject.GetComponent<Rigidbody>())
+                if (other.transform.parent && other.transform.parent.gameObject.GetComponent<Rigidbody>())
                 {
                     temp = other.transform.parent.gameObject.GetComponent<Rigidbody>().velocity.z;
                 }

@@ -48,12 +48,10 @@ Vector3 postion_car;
 
 		cube.AddComponent<emergency_brake>();
 		cube.GetComponent<emergency_brake>().racing_car = gameObject;
-		// This copies z_size before it is read from MouseCarController below, so the probe gets
-		// the field's default value, not the car size.
-		cube.GetComponent<emergency_brake>().z_size = z_size;
 
 		//initial the car size
 		z_size = GetComponent<MouseCarController>().z_size;
+		cube.GetComponent<emergency_brake>().z_size = z_size;
 
 		
 		//for repetitive rests control acceleration settins
@@ -169,9 +167,7 @@ Vector3 postion_car;
 
 		if(current_row ==1)
 		{
-			// && binds tighter than ||, so pcY < 2 counts as level in any lane position; the x
-			// range only goes with pcY > 358.
-			if( pcX > 2.75f && pcX < 4.74f && pcY > 358 || pcY < 2 )
+			if( pcX > 2.75f && pcX < 4.74f && (pcY > 358 || pcY < 2) )
 			{
 				
 				ms.follow_offset = leveled_offset;
@@ -193,7 +189,7 @@ Vector3 postion_car;
 		}
 		else if(current_row == 2)
 		{
-			if( pcX > -1.19f && pcX < 1.19f && pcY > 358 || pcY < 2 )
+			if( pcX > -1.19f && pcX < 1.19f && (pcY > 358 || pcY < 2) )
 			{
 				
 				ms.follow_offset = leveled_offset;
@@ -213,7 +209,7 @@ Vector3 postion_car;
 		}
 		else if(current_row == 3)
 		{
-			if( pcX > -4.64f && pcX < -2.64f && pcY > 358 || pcY < 2 )
+			if( pcX > -4.64f && pcX < -2.64f && (pcY > 358 || pcY < 2) )
 			{		
 				ms.follow_offset = leveled_offset;
 				GetComponent<Rigidbody>().angularDrag = angular_Rest_drag;
@@ -236,7 +232,7 @@ Vector3 postion_car;
 
 		else if(current_row == 4)
 		{
-			if( pcX >( - 7 - 1 ) && pcX < ( - 7 + 1) && pcY > 358 || pcY < 2 )
+			if( pcX >( - 7 - 1 ) && pcX < ( - 7 + 1) && (pcY > 358 || pcY < 2) )
 			{
 				
 				ms.follow_offset = leveled_offset;

@@ -224,6 +224,23 @@ public class RuleTests {
 		play.place(traffic[0], rival.transform.position.x, rival.transform.position.z + 4.5f);
 		play.frames(1);
 		Assert.Equal(traffic[0].GetComponent<Rigidbody>().velocity.z, rival.GetComponent<Rigidbody>().velocity.z, 0);
+
+		// A block of its own, with no parent, stops the rival at its nose.
+		play.place(traffic[0], 60, 0);
+		var block = new GameObject("block");
+		block.AddComponent<BoxCollider>().size = new Vector3(2, 1.2f, 2);
+		block.AddComponent<Rigidbody>().isKinematic = true;
+		play.place(block, rival.transform.position.x, rival.transform.position.z + 3.2f);
+		play.frames(1);
+		Assert.Equal(0, rival.GetComponent<Rigidbody>().velocity.z);
+		Assert.Equal(0, Debug.errors);
+
+		// Heading straight but off its lane's centre, the rival is not yet level there.
+		play.place(block, 60, 0);
+		racing.current_row = 1;
+		rival.transform.eulerAngles = new Vector3(0, 1, 0);
+		play.frames(1);
+		Assert.Equal(1, rival.GetComponent<Rigidbody>().angularDrag);
 	}
 
 	[Fact]
