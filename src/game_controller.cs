@@ -694,7 +694,7 @@ public class game_controller : MonoBehaviour {
 
 	void OnGUI () {
 		// The countdown runs only in race mode and only while timeLeft is above zero. It is drawn
-		// from OnGUI, so it runs once per GUI event.
+		// from OnGUI, which runs once per GUI event, so its timers count on the repaint alone.
 		if(timeLeft>0&& ApplicationModel.level==1&& ApplicationModel.isRacing){start_counter();}
 		fading.enabled=true;
 		loading_style.normal.textColor=Color.yellow;
@@ -888,13 +888,13 @@ public class game_controller : MonoBehaviour {
 		
 	}
 	void start_counter(){
-			timeLeft -= Time.deltaTime;
+			if(Event.current.type==EventType.Repaint){timeLeft -= Time.deltaTime;}
 			if(bool_for_go==true)
 			{
 				car.transform.GetComponent<Rigidbody>().isKinematic=false ;
 				racing_car.transform.GetComponent<Rigidbody>().isKinematic=false ;
 				racing_car.transform.GetComponent<Drivetrain>().gear=2;
-				time_for_go-=Time.deltaTime;
+				if(Event.current.type==EventType.Repaint){time_for_go-=Time.deltaTime;}
 				if(time_for_go<=0){
 					bool_for_go=false;
 					

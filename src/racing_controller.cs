@@ -48,10 +48,12 @@ Vector3 postion_car;
 
 		cube.AddComponent<emergency_brake>();
 		cube.GetComponent<emergency_brake>().racing_car = gameObject;
+		// This copies z_size before it is read from MouseCarController below, so the probe gets
+		// the field's default value, not the car size.
+		cube.GetComponent<emergency_brake>().z_size = z_size;
 
 		//initial the car size
 		z_size = GetComponent<MouseCarController>().z_size;
-		cube.GetComponent<emergency_brake>().z_size = z_size;
 
 		
 		//for repetitive rests control acceleration settins
@@ -400,10 +402,10 @@ Vector3 postion_car;
 				if(r1_2 && r3_2)
 				{
 
-					float angleY=transform.eulerAngles.y;
+					float angleY=Mathf.DeltaAngle(0,transform.eulerAngles.y);
 				
-					// eulerAngles.y is always 0 or more, so when both sides are clear row 3 wins
-					// whenever its side is empty.
+					// The yaw is taken from -180 to 180, so with both sides clear a heading of 0 or
+					// more picks row 3 and one below 0 picks row 1.
 					if(angleY >=0 && is_row_side_emty(3))
 						current_row = 3;
 					
@@ -467,7 +469,7 @@ Vector3 postion_car;
 				if(r2_2 && r4_2)
 				{
 					
-					float angleY=transform.eulerAngles.y;
+					float angleY=Mathf.DeltaAngle(0,transform.eulerAngles.y);
 					
 					// With the strict greater-than, a yaw of exactly 0 falls through to row 2.
 					if(angleY > 0 && is_row_side_emty(4))

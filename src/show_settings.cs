@@ -66,9 +66,8 @@ public class show_settings : MonoBehaviour
 		// The leaderboard must be fetched before any AddScore or ToListHighToLow call below or in
 		// the menus.
 		LD= dreamloLeaderBoard.GetSceneDreamloLeaderboard();
-		// This submits whatever ApplicationModel.best holds at this point, which is before it is
-		// reloaded from PlayerPrefs further down.
-		LD.AddScore ("ckeck", ApplicationModel.best);
+		// This asks for the list that the TOP 3 box and the leaderboard panel read.
+		LD.LoadScores ();
 		int set_setting = PlayerPrefs.GetInt ("Quality");
 		playerName = PlayerPrefs.GetString ("name");
 		// PlayerPrefs.GetInt returns 0 for a missing key, so a stored Quality of 0 is treated as a
@@ -183,7 +182,9 @@ public class show_settings : MonoBehaviour
 	}
 
 	void draw_road(){
-		time_to_update += Time.deltaTime;
+		if (Event.current.type == EventType.Repaint) {
+			time_to_update += Time.deltaTime;
+		}
 		float distance = ApplicationModel.car.transform.position.z;
 		float distance_traffic = gameObject.GetComponent<game_controller> ().racing_car.transform.position.z;
 

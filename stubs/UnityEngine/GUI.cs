@@ -52,6 +52,14 @@ namespace UnityEngine {
 		public static void EndScrollView() { scroll_offset = new Vector2(0, 0); }
 	}
 
+	public enum EventType { Repaint }
+
+	/// <summary>The GUI event OnGUI is called for: here one call a frame, which draws and takes the tap.</summary>
+	public class Event {
+		public static Event current = new Event();
+		public EventType type = EventType.Repaint;
+	}
+
 	public class GUIStyleState {
 		public Color textColor = Color.black;
 	}

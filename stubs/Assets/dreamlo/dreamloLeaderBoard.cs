@@ -36,6 +36,10 @@ public class dreamloLeaderBoard : MonoBehaviour {
 		asked=true;
 	}
 
+	public void LoadScores(){
+		asked=true;
+	}
+
 	/// <summary>Null until the list has come, then the scores high to low.</summary>
 	public List<Score> ToListHighToLow(){
 		asked|=high_to_low==null;
