@@ -42,7 +42,6 @@ public class dreamloLeaderBoard : MonoBehaviour {
 
 	/// <summary>Null until the list has come, then the scores high to low.</summary>
 	public List<Score> ToListHighToLow(){
-		asked|=high_to_low==null;
 		return high_to_low;
 	}
 
