@@ -266,8 +266,7 @@ public class game_controller : MonoBehaviour {
 		overtake_sound=CreateAudioSource(overtake_sound_clip, false, false, Vector3.zero);
 		overtake_sound.volume=0.9f; 
 
-		Vector3 a=car.transform.position;
-		inicial_position_car=a;
+		inicial_position_car=car.transform.position;
 		temp0=allParts[0].transform.position;
 		curretn_part=2;
 		i=1;
@@ -340,7 +339,6 @@ public class game_controller : MonoBehaviour {
 			temp1.x=-3.64f;
 			temp1.z=-200;
 			racing_car.GetComponent<racing_controller>().current_row=3;
-			temp1.z=temp1.z ;
 			racing_car.transform.position=temp1;
 			racing_car.transform.eulerAngles=Vector3.zero;
 			racing_car.GetComponent<Drivetrain>().gear=2;
@@ -511,8 +509,7 @@ public class game_controller : MonoBehaviour {
 		Vector3 temp1=inicial_position_car;
 		temp1.x=-3.64f;
 		ApplicationModel.isRacing_car_finished=false;
-		temp1.z=temp1.z ;
-		racing_car=GameObject.Instantiate(car)as GameObject;
+		racing_car=GameObject.Instantiate(car);
 		Collider col1=racing_car.transform.FindChild("Collider").gameObject.GetComponent<MeshCollider>();
 		Collider col2=car.transform.FindChild("Collider").gameObject.GetComponent<MeshCollider>();
 		// The rival is a copy of the player car, so collisions between their "Collider" meshes are
@@ -699,7 +696,6 @@ public class game_controller : MonoBehaviour {
 		fading.enabled=true;
 		loading_style.normal.textColor=Color.yellow;
 		if(loading_index!=0){
-			bool make_loading_style2=false;
 			if(loading_index==1 && stop_fading==false){
 				// The fade moves toward black by a fraction of 0.3 × deltaTime each frame, which
 				// eases in rather than being linear. Loading text appears from alpha 0.2, setup
@@ -711,7 +707,7 @@ public class game_controller : MonoBehaviour {
 				}
 				// isIniticialized stops inicialize from running again on the following frames of
 				// the same fade.
-				if(fading.color.a>=0.6-0 && isIniticialized==false){
+				if(fading.color.a>=0.6 && isIniticialized==false){
 					inicialize();
 				}
 			}
@@ -865,7 +861,6 @@ public class game_controller : MonoBehaviour {
 			}
 
 			if(is_in_opposite==true){
-				float overall_dis=distance_opposite_line;
 				GUI.Box(new Rect(Screen.width-w140, h330+brako+brake,w130, h120),string.Empty);
 				GUI.Box(new Rect(Screen.width-w140, h330+brako+brake,w130, h120),string.Empty);
 				//* made it to be dynamic font scalling
@@ -874,7 +869,7 @@ public class game_controller : MonoBehaviour {
 				GUI.Box(new Rect(Screen.width-w140, h345+brako+brake,w130, h40),"Opposite \n Line:",loading_style);
 				loading_style.fontSize=w28;
 				loading_style.normal.textColor=Color.green;
-				GUI.Box(new Rect(Screen.width-w140, h400+brako+brake,w130,h40),"$"+(int)overall_dis+string.Empty,loading_style);
+				GUI.Box(new Rect(Screen.width-w140, h400+brako+brake,w130,h40),"$"+(int)distance_opposite_line+string.Empty,loading_style);
 			}	
 
 
@@ -919,7 +914,7 @@ public class game_controller : MonoBehaviour {
 				t1.z=-200;
 				t2.z=-200;
 				racing_car.transform.position=t1;
-				car.transform.position=t2;;
+				car.transform.position=t2;
 				car.transform.GetComponent<Rigidbody>().isKinematic=true;
 				racing_car.transform.GetComponent<Rigidbody>().isKinematic=true;
 
@@ -934,7 +929,7 @@ public class game_controller : MonoBehaviour {
 				}
 				if(timeLeft < 3.0f && timeLeft>1.5f) {
 					style5.normal.textColor=Color.yellow;
-					style5.fontSize=scale_widht(Mathf.RoundToInt(120*timeLeft-0));
+					style5.fontSize=scale_widht(Mathf.RoundToInt(120*timeLeft));
 					GUI.Box(new Rect(Screen.width/2-100,Screen.height/2-200,200,200),"2",style5);
 
 				}
@@ -1217,7 +1212,7 @@ public class game_controller : MonoBehaviour {
 				isTouching2=true; 
 				close_overtake+=20;
 				Vector3 position_new_text=car.transform.position;
-				position_new_text.x=temp.x+-x_size/2;
+				position_new_text.x=temp.x-x_size/2;
 				position_new_text.z=3+position_new_text.z;
 				text_3d.transform.position=position_new_text; 
 				text_3d.transform.LookAt(this.gameObject.transform.position);
@@ -1241,7 +1236,6 @@ public class game_controller : MonoBehaviour {
 		// current car's clips, which is how sound returns after inicialize set them to null.
 		if(throtle && no_throtle)
 		{
-		float mainVolume=0.0f;
 		float throttle=car.GetComponent<Drivetrain>().throttle;
 		float rpm=(car.GetComponent<Drivetrain>().rpm/car.GetComponent<Drivetrain>().maxRPM);
 		// Above the car's top speed, rpm is fixed at 0.8 and the throttle sound is held back.
@@ -1855,16 +1849,14 @@ return(Physics.CheckSphere(temp,0.1f));
 	void Car_setting(){
 	}	
 	int scale_widht(int input){
-		// Integer arithmetic runs before the cast, so the result is truncated to whole pixels
-		// against a 1366-wide reference layout. Example: on a 1920-wide screen, scale_widht(60)
-		// gives 1920*60/1366 = 115200/1366 = 84.
-		float ratio=(float)((Screen.width)*(input)/(1366));
-		return (int)ratio;
+		// The division is in integers, so the result is truncated to whole pixels against a
+		// 1366-wide reference layout. Example: on a 1920-wide screen, scale_widht(60) gives
+		// 1920*60/1366 = 115200/1366 = 84.
+		return Screen.width*input/1366;
 	}
 	int scale_height(int input){
-		// This matches the width helper but uses a 730-high reference, with integer division done
-		// first. Example: on a 1080-high screen, scale_height(50) gives 54000/730 = 73.
-		float ratio=(float)(Screen.height*(input)/730);
-		return (int)ratio;
+		// This matches the width helper but uses a 730-high reference. Example: on a 1080-high
+		// screen, scale_height(50) gives 54000/730 = 73.
+		return Screen.height*input/730;
 	}
 }

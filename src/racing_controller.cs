@@ -135,10 +135,8 @@ Vector3 postion_car;
 			isInForward =false;
 		float pcX;
 		float pcY;
-		float pcZ;
 		pcX = postion_car.x;
 		pcY = transform.eulerAngles.y;
-		pcZ = transform.eulerAngles.z;
 		//braking for controll the speed of rocket car in forward phase
 		//in back site the rocket car is ahead of racing cart and it has not nead to breack
 		braking = false;

@@ -87,7 +87,6 @@ public class show_settings : MonoBehaviour
 			set_standart_mat ();
 		}
 
-		int vSbarValue_d = PlayerPrefs.GetInt ("Range");
 		// On first run the Range key is only written. vSbarValue keeps whatever it held before.
 		if (set_setting == 0) {
 			PlayerPrefs.SetInt ("Range", 100);
@@ -271,7 +270,6 @@ public class show_settings : MonoBehaviour
 		} else {
 
 
-			GUIStyle scroll_text_style = style.horizontalScrollbar;
 			List <dreamloLeaderBoard.Score>topscores =  LD.ToListHighToLow();
 			GUI.DrawTexture (new Rect (Screen.width/2-scale_widht(360)/2, Screen.height/2-scale_height(170), scale_widht(360), scale_height(4)), circle2);
 			// The list is null until the download finishes, so "Loading..." shows meanwhile.
@@ -463,7 +461,6 @@ public class show_settings : MonoBehaviour
 			submitted = false;
 			ApplicationModel.show_result = false;
 		}
-		Color m = Color.white;
 		text_style.fontSize = scale_widht(35);
 		text_style.normal.textColor = Color.white;
 		GUI.DrawTexture (new Rect (scale_widht(110), Screen.height-scale_height(135), scale_widht(200),scale_height(80)), rect_whit_edge);
@@ -500,7 +497,7 @@ public class show_settings : MonoBehaviour
 	void show_setting()
 	{
 		// The negative offset shifts every row down by 20 reference pixels.
-		int offset = 0 - scale_height (20);
+		int offset = -scale_height (20);
 		text_style.fontSize = scale_widht(30);
 		text_style.normal.textColor = Color.white;
 		GUI.DrawTexture (new Rect (Screen.width/2-scale_widht(500)/2, Screen.height/2-scale_height(600)/2, scale_widht(500), scale_height(600)), circle);
@@ -736,7 +733,7 @@ public class show_settings : MonoBehaviour
 		// Stats are normalised as power over 1000, (max speed - 40) over 270, and steering over
 		// 100. For example, with width 100 and maxPower 500 the bar is 50, drawn doubled as 100
 		// out of the 200-pixel track.
-		int powerbar = (int)horse_power *width/1000;
+		int powerbar = horse_power *width/1000;
 		int speed = car_speed*width/270;
 		int steering = car_steering*width/100;
 		// Grip above 0.6 is scaled and then divided by 5 in integer math. For example, grip 1.1
@@ -775,13 +772,12 @@ public class show_settings : MonoBehaviour
 
 	/// <summary>
 	/// Converts a width from the 1366x730 reference layout to screen pixels. The product is divided
-	/// as an integer before it becomes a float, so the result is truncated. For example, on a
-	/// 1920-wide screen 540 becomes 1920*540/1366 = 759.
+	/// as an integer, so the result is truncated. For example, on a 1920-wide screen 540 becomes
+	/// 1920*540/1366 = 759.
 	/// </summary>
 	int scale_widht(int input)
 	{
-		float re = Screen.width*input/1366;
-		return (int)re;
+		return Screen.width*input/1366;
 	}
 
 	/// <summary>
@@ -789,7 +785,6 @@ public class show_settings : MonoBehaviour
 	/// 600 becomes 1080*600/730 = 887.
 	/// </summary>
 	int scale_height(int input){
-		float re = Screen.height*input/730;
-		return (int)re;
+		return Screen.height*input/730;
 	}
 }
