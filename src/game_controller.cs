@@ -158,7 +158,7 @@ public class game_controller : MonoBehaviour {
 	public Skidmarks prev_skidka;
 
 	int h15,h50,h110,h25,h90,h40,h170,h230,h235,h275,h120,h330,h345,h400;
-	int w4,w32,w130,w140,w28,w60,w24;
+	int w36,w32,w130,w140,w28,w60,w24;
 	public float time_out;
 	public GameObject racing_car;
 	public bool bool_for_go;
@@ -186,7 +186,7 @@ public class game_controller : MonoBehaviour {
 		h330=scale_height(330);
 		h345=scale_height(345);
 		h400=scale_height(400);
-		w4=scale_widht(36);
+		w36=scale_widht(36);
 		w32=scale_widht(32);
 		w130=scale_widht(130);
 		w140=scale_widht(140);
@@ -358,7 +358,7 @@ public class game_controller : MonoBehaviour {
 		distance_opposite_line_overall=0.0f;
 		winner_point=0.0f;
 		distance_opposite_line=0.0f;		
-		loading_style.fontSize=scale_widht(60);
+		loading_style.fontSize=w60;
 		GUI.Box(new Rect(0,0,Screen.width,Screen.height), "Loading...",loading_style);
 
 		car=car_to_show_number[current_car_number];
@@ -724,7 +724,7 @@ public class game_controller : MonoBehaviour {
 			// 0.08.
 			if(fading.color.a>=0.65f && loading_index==1){
 				stop_fading=true;
-				loading_style.fontSize=scale_widht(60);
+				loading_style.fontSize=w60;
 				GUI.Box(new Rect(0,0,Screen.width, Screen.height), "Loading...",loading_style);
 				loading_index=2;
 			}
@@ -809,10 +809,10 @@ public class game_controller : MonoBehaviour {
 			if(ApplicationModel.isRacing){
 				if(racing_car.transform.position.z>car.transform.position.z){
 					loading_style.normal.textColor=Color.red;
-					GUI.Box(new Rect(w4,h110,w32, h40), "#2",loading_style);
+					GUI.Box(new Rect(w36,h110,w32, h40), "#2",loading_style);
 				}
 				else{loading_style.normal.textColor=Color.green;
-					GUI.Box(new Rect(w4,h110,w32, h40), "#1",loading_style);
+					GUI.Box(new Rect(w36,h110,w32, h40), "#1",loading_style);
 				}
 				loading_style.normal.textColor=Color.yellow;
 			}
@@ -1466,7 +1466,7 @@ public class game_controller : MonoBehaviour {
 		GUI.Box(new Rect(Screen.width/2-scale_widht(600), Screen.height/2-scale_height(350),scale_widht(1200),scale_height(700)),string.Empty);
 		GUI.Box(new Rect(Screen.width/2-scale_widht(600), Screen.height/2-scale_height(350),scale_widht(1200),scale_height(700)),string.Empty);
 		GUI.Box(new Rect(Screen.width/2-scale_widht(600), Screen.height/2-scale_height(350),scale_widht(1200),scale_height(700)),string.Empty);
-		loading_style.fontSize=scale_widht(60);
+		loading_style.fontSize=w60;
 		GUI.Box(new Rect(Screen.width/2-scale_widht(200), Screen.height/2-scale_height(290),scale_widht(400),h50),"Location:",loading_style);
 		loading_style.fontSize=scale_widht(40);
 
@@ -1475,7 +1475,7 @@ public class game_controller : MonoBehaviour {
 		GUI.Box(new Rect(Screen.width/2-scale_widht(522), Screen.height/2-scale_height(198),scale_widht(300),h400),string.Empty);
 		// Location buttons map Highway to 0, Desert to 3 and City to 1. These codes select parts1,
 		// parts3 and parts2.
-		if(GUI.Button(new Rect(Screen.width/2-scale_widht(522), Screen.height/2-scale_height(120), scale_widht(300),scale_widht(300)),string.Empty,loading_style)){
+		if(GUI.Button(new Rect(Screen.width/2-scale_widht(522), Screen.height/2-h120, scale_widht(300),scale_widht(300)),string.Empty,loading_style)){
 			ApplicationModel.part_mode=0;
 			loading_index=1;
 			stop_fading=false;
@@ -1517,10 +1517,10 @@ public class game_controller : MonoBehaviour {
 		loading_style.fontSize=scale_widht(30);
 				loading_style.normal.textColor=Color.green;
 
-		GUI.DrawTexture(new Rect(Screen.width/2-scale_widht(70), Screen.height/2+scale_height(275), w140,scale_height(70)),rect_white_round_edge);
+		GUI.DrawTexture(new Rect(Screen.width/2-scale_widht(70), Screen.height/2+h275, w140,scale_height(70)),rect_white_round_edge);
 				
 				
-		if(GUI.Button (new Rect(Screen.width/2-scale_widht(70), Screen.height/2+scale_height(275), w140,scale_height(70)),"BACK",loading_style) ){
+		if(GUI.Button (new Rect(Screen.width/2-scale_widht(70), Screen.height/2+h275, w140,scale_height(70)),"BACK",loading_style) ){
 			
 			// BACK from location returns to the traffic-mode screen, and BACK from traffic mode
 			// closes the flow.
@@ -1531,7 +1531,7 @@ public class game_controller : MonoBehaviour {
 		GUI.Box(new Rect(Screen.width/2-scale_widht(600), Screen.height/2-scale_height(350),scale_widht(1200),scale_height(700)),string.Empty);
 		GUI.Box(new Rect(Screen.width/2-scale_widht(600), Screen.height/2-scale_height(350),scale_widht(1200),scale_height(700)),string.Empty);
 		GUI.Box(new Rect(Screen.width/2-scale_widht(600), Screen.height/2-scale_height(350),scale_widht(1200),scale_height(700)),string.Empty);
-		loading_style.fontSize=scale_widht(60);
+		loading_style.fontSize=w60;
 		GUI.Box(new Rect(Screen.width/2-scale_widht(17), Screen.height/2-scale_height(280),scale_widht(17),h50),"TRAFFIC MODE:",loading_style);
 		loading_style.fontSize=scale_widht(40);
 				loading_style.normal.textColor=Color.white;
@@ -1680,7 +1680,7 @@ public class game_controller : MonoBehaviour {
 					}
 					GUI.DrawTexture(new Rect((Screen.width/2-scale_widht(200)/2),Screen.height/2-scale_height(140+variable_height),scale_widht(200),scale_widht(200)),circle);
 					loading_style.normal.textColor=Color.green;
-					loading_style.fontSize=scale_widht(28);
+					loading_style.fontSize=w28;
 					GUI.Box(new Rect((Screen.width/2-scale_widht(200)/2),Screen.height/2-scale_height(140+variable_height),scale_widht(200),scale_widht(200)),"Watch & \n Get it free",loading_style);
 					GUI.DrawTexture(new Rect((Screen.width/2-scale_widht(110)/2),Screen.height/2+scale_height(120-variable_height),scale_widht(110),scale_widht(110)),circle_white_edge);
 					if(watch==true){
@@ -1715,7 +1715,7 @@ public class game_controller : MonoBehaviour {
 				if(not_enough_money==false){
 				GUI.DrawTexture(new Rect(Screen.width/2-scale_widht(400)/2,Screen.height/2-scale_widht(400)/2,scale_widht(400),scale_widht(400)),circle);
 				loading_style.normal.textColor=Color.white;
-				loading_style.fontSize=scale_widht(36);
+				loading_style.fontSize=w36;
 				GUI.Box(new Rect(Screen.width/2-scale_widht(500)/2,Screen.height/2-scale_widht(600)/2,scale_widht(500),scale_widht(500)),"Do you want to buy \n this car for "+temp+"$?",loading_style);
 				loading_style.normal.textColor=Color.green;
 				if(GUI.Button(new Rect(Screen.width/2-scale_widht(300)/2,Screen.height/2+scale_height(10),scale_widht(100),scale_widht(100)),"YES",loading_style)){
@@ -1731,7 +1731,7 @@ public class game_controller : MonoBehaviour {
 			}else{
 				GUI.DrawTexture(new Rect(Screen.width/2-scale_widht(400)/2,Screen.height/2-scale_widht(400)/2,scale_widht(400),scale_widht(400)),circle);
 				loading_style.normal.textColor=Color.white;
-				loading_style.fontSize=scale_widht(36);
+				loading_style.fontSize=w36;
 				GUI.Box(new Rect(Screen.width/2-scale_widht(500)/2,Screen.height/2-scale_widht(600)/2,scale_widht(500),scale_widht(500)),"Insuffiecent Money",loading_style);
 				loading_style.normal.textColor=Color.green;
 				if(GUI.Button(new Rect(Screen.width/2-scale_widht(300)/2,Screen.height/2+scale_height(10),scale_widht(100),scale_widht(100)),"OK",loading_style)){
@@ -1749,8 +1749,8 @@ public class game_controller : MonoBehaviour {
 			// changes too. i_c records the chosen index for the race HUD.
 			if(isUnlocked1==true){
 				Material gh=car.GetComponent<spcification>().car_mat;
-				int dynamic_width=scale_widht(60);
-				int dy_h=scale_height(25);
+				int dynamic_width=w60;
+				int dy_h=h25;
 
 				
 				GUI.DrawTexture(new Rect(Screen.width/2-scale_widht(220)-offset_horizantal,dy_h,dynamic_width,dynamic_width),circle_color_edge);
@@ -1785,12 +1785,12 @@ public class game_controller : MonoBehaviour {
 
 			GUI.DrawTexture(new Rect(scale_widht(10),Screen.height-scale_height(130),scale_widht(200),h120),rect_menu_rounded);
 			loading_style.normal.textColor=Color.white;
-			loading_style.fontSize=scale_widht(28);
+			loading_style.fontSize=w28;
 			if(GUI.Button (new Rect(scale_widht(10),Screen.height-scale_height(130),scale_widht(200),h120),"SETTINGS",loading_style) ){
 			ApplicationModel.show_s=true;
 			}
 
-			loading_style.fontSize=scale_widht(36);
+			loading_style.fontSize=w36;
 			if(isUnlocked1==true){
 				GUI.DrawTexture(new Rect(Screen.width-scale_widht(210),Screen.height-scale_height(130),scale_widht(200),h120),rect_menu_rounded);
 				if(GUI.Button (new Rect(Screen.width-scale_widht(210),Screen.height-scale_height(130),scale_widht(200),h120),"Play",loading_style) ){
