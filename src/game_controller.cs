@@ -50,7 +50,7 @@ public class game_controller : MonoBehaviour {
 
 
 	public bool update_target=false;
-	Vector3 temp0;
+	Vector3 next_part_position;
 
 	public int current_car_number=0; 
 	
@@ -267,7 +267,7 @@ public class game_controller : MonoBehaviour {
 		overtake_sound.volume=0.9f; 
 
 		inicial_position_car=car.transform.position;
-		temp0=allParts[0].transform.position;
+		next_part_position=allParts[0].transform.position;
 		curretn_part=2;
 		i=1;
 		car_to_show_number[current_car_number].transform.GetComponent<CarDynamics>().SetController("mobile");
@@ -302,23 +302,23 @@ public class game_controller : MonoBehaviour {
 		Vector3 temp=text_3d.transform.position;
 		temp.z=-1000;
 		text_3d.transform.position=temp;
-		int temp0=0;
+		int index=0;
 		if(ApplicationModel.part_mode==0){
 			foreach(GameObject parts in parts1){
-				parts.transform.position=part_positions1[temp0];
-				temp0++;
+				parts.transform.position=part_positions1[index];
+				index++;
 			}
 		}
 		if(ApplicationModel.part_mode==1){
 			foreach(GameObject parts in parts2){
-				parts.transform.position=part_positions2[temp0];
-				temp0++;
+				parts.transform.position=part_positions2[index];
+				index++;
 			}
 		}
 		if(ApplicationModel.part_mode==3){
 			foreach(GameObject parts in parts3){
-				parts.transform.position=part_positions3[temp0];
-				temp0++;
+				parts.transform.position=part_positions3[index];
+				index++;
 			}
 		}
 		inicial_position_car.z=-200;
@@ -444,21 +444,21 @@ public class game_controller : MonoBehaviour {
 		no_throtle=null;
 		throtle=null;
 		ApplicationModel.car=car_to_show_number[current_car_number];
-		int temp0=0;
+		int index=0;
 		// Each location destroys the allParts entries it does not use. open_main_menu loads them
 		// again from Resources.
 		if(ApplicationModel.part_mode==0){
 			foreach(GameObject parts in parts1){
-				parts.transform.position=part_positions1[temp0];
-				temp0++;
+				parts.transform.position=part_positions1[index];
+				index++;
 			}
 		 	Destroy(allParts[0]);
 		 	Destroy(allParts[1]);
 		}
 		if(ApplicationModel.part_mode==1){
 			foreach(GameObject parts in parts2){
-				parts.transform.position=part_positions2[temp0];
-				temp0++;
+				parts.transform.position=part_positions2[index];
+				index++;
 			}
 		 	Destroy(allParts[2]);
 		 	Destroy(allParts[3]);
@@ -473,8 +473,8 @@ public class game_controller : MonoBehaviour {
 			parts3[1]=(GameObject)Instantiate(Resources.Load("part9"));
 			parts3[2]=(GameObject)Instantiate(Resources.Load("part10"));
 			foreach(GameObject parts in parts3){
-				parts.transform.position=part_positions3[temp0];
-				temp0++;
+				parts.transform.position=part_positions3[index];
+				index++;
 			}
 			Destroy(allParts[0]);
 		 	Destroy(allParts[1]);
@@ -804,7 +804,7 @@ public class game_controller : MonoBehaviour {
 			}
 			loading_style.fontSize=w32;
 
-			float brake=h15; 
+			float hud_offset=h15; 
 			
 			if(ApplicationModel.isRacing){
 				if(racing_car.transform.position.z>car.transform.position.z){
@@ -818,34 +818,34 @@ public class game_controller : MonoBehaviour {
 			}
 			
 			float temp_covered_distance=distance_covered/1000f;
-			GUI.Box(new Rect(Screen.width-w140,h110+brake, w130, h50),string.Empty);
-			GUI.Box(new Rect(Screen.width-w140,h110+brake, w130, h50),string.Empty);
-			GUI.Box(new Rect(Screen.width-w140,h110+brake, w130, h40), string.Empty+temp_covered_distance.ToString("F2")+"km",loading_style);
+			GUI.Box(new Rect(Screen.width-w140,h110+hud_offset, w130, h50),string.Empty);
+			GUI.Box(new Rect(Screen.width-w140,h110+hud_offset, w130, h50),string.Empty);
+			GUI.Box(new Rect(Screen.width-w140,h110+hud_offset, w130, h40), string.Empty+temp_covered_distance.ToString("F2")+"km",loading_style);
 			loading_style.normal.textColor=Color.green;
-			int h90_0=0;
-			int brako=0;
+			int score_box_height=0;
+			int opposite_offset=0;
 			if(current_speed_level==0||current_speed_level==1){
-				h90_0=h50;
-				brako=-h25;
+				score_box_height=h50;
+				opposite_offset=-h25;
 				if(current_speed_level==0){
 					loading_style.normal.textColor=Color.red;
 				}
 			}else{
-				h90_0=h90;
+				score_box_height=h90;
 				if(current_speed_level!=0){
 					loading_style.normal.textColor=Color.green;
 				}
 			}
-			GUI.Box(new Rect(Screen.width-w140,h170+brake,w130, h50),string.Empty);
-			GUI.Box(new Rect(Screen.width-w140,h170+brake,w130, h50),string.Empty);
-			GUI.Box(new Rect(Screen.width-w140,h170+brake,w130, h40),string.Empty+(int)absVelo+"km/h",loading_style);
+			GUI.Box(new Rect(Screen.width-w140,h170+hud_offset,w130, h50),string.Empty);
+			GUI.Box(new Rect(Screen.width-w140,h170+hud_offset,w130, h50),string.Empty);
+			GUI.Box(new Rect(Screen.width-w140,h170+hud_offset,w130, h40),string.Empty+(int)absVelo+"km/h",loading_style);
 			loading_style.normal.textColor=Color.green;
 			if(current_speed_level==0){
 				loading_style.normal.textColor=Color.white;
 			}
-			GUI.Box(new Rect(Screen.width-w140,h230+brake, w130, h90_0),string.Empty);
-			GUI.Box(new Rect(Screen.width-w140,h230+brake, w130, h90_0),string.Empty);
-			GUI.Box(new Rect(Screen.width-w140,h235+brake, w130, h40)," $ "+(int)score,loading_style);
+			GUI.Box(new Rect(Screen.width-w140,h230+hud_offset, w130, score_box_height),string.Empty);
+			GUI.Box(new Rect(Screen.width-w140,h230+hud_offset, w130, score_box_height),string.Empty);
+			GUI.Box(new Rect(Screen.width-w140,h235+hud_offset, w130, h40)," $ "+(int)score,loading_style);
 			string score_status=string.Empty;
 			if(current_speed_level==2){
 				score_status="20%";}
@@ -857,19 +857,19 @@ public class game_controller : MonoBehaviour {
 
 			loading_style.normal.textColor=Color.yellow;
 			if(current_speed_level==2 || current_speed_level==3 || current_speed_level==4 ){
-				GUI.Box(new Rect(Screen.width-w140, h275+brake,w130, h40),"+"+score_status,loading_style);
+				GUI.Box(new Rect(Screen.width-w140, h275+hud_offset,w130, h40),"+"+score_status,loading_style);
 			}
 
 			if(is_in_opposite==true){
-				GUI.Box(new Rect(Screen.width-w140, h330+brako+brake,w130, h120),string.Empty);
-				GUI.Box(new Rect(Screen.width-w140, h330+brako+brake,w130, h120),string.Empty);
+				GUI.Box(new Rect(Screen.width-w140, h330+opposite_offset+hud_offset,w130, h120),string.Empty);
+				GUI.Box(new Rect(Screen.width-w140, h330+opposite_offset+hud_offset,w130, h120),string.Empty);
 				//* made it to be dynamic font scalling
 				loading_style.fontSize=w24;
 				loading_style.normal.textColor=Color.yellow;
-				GUI.Box(new Rect(Screen.width-w140, h345+brako+brake,w130, h40),"Opposite \n Line:",loading_style);
+				GUI.Box(new Rect(Screen.width-w140, h345+opposite_offset+hud_offset,w130, h40),"Opposite \n Line:",loading_style);
 				loading_style.fontSize=w28;
 				loading_style.normal.textColor=Color.green;
-				GUI.Box(new Rect(Screen.width-w140, h400+brako+brake,w130,h40),"$"+(int)distance_opposite_line+string.Empty,loading_style);
+				GUI.Box(new Rect(Screen.width-w140, h400+opposite_offset+hud_offset,w130,h40),"$"+(int)distance_opposite_line+string.Empty,loading_style);
 			}	
 
 
@@ -909,12 +909,12 @@ public class game_controller : MonoBehaviour {
 				racing_car.transform.eulerAngles=new Vector3(0,0,0);
 				car.transform.GetComponent<Rigidbody>().velocity=new Vector3(0,0,0);
 				racing_car.transform.GetComponent<Rigidbody>().velocity=new Vector3(0,0,0);
-				Vector3 t1=racing_car.transform.position;
-				Vector3 t2=car.transform.position;
-				t1.z=-200;
-				t2.z=-200;
-				racing_car.transform.position=t1;
-				car.transform.position=t2;
+				Vector3 racing_position=racing_car.transform.position;
+				Vector3 car_position=car.transform.position;
+				racing_position.z=-200;
+				car_position.z=-200;
+				racing_car.transform.position=racing_position;
+				car.transform.position=car_position;
 				car.transform.GetComponent<Rigidbody>().isKinematic=true;
 				racing_car.transform.GetComponent<Rigidbody>().isKinematic=true;
 
@@ -1079,14 +1079,14 @@ public class game_controller : MonoBehaviour {
 
 		//* This will check if it goes of track or if there is no track opposite without checking
 		if(ApplicationModel.isOneDirection==false){
-		bool temp_50=false;
+		bool in_opposite_lane=false;
 		if(ApplicationModel.is_left_handed==0){
-				temp_50=car.transform.position.x <-2; 
+				in_opposite_lane=car.transform.position.x <-2; 
 		}
 		if(ApplicationModel.is_left_handed==1){
-				temp_50=car.transform.position.x>-0.5; 
+				in_opposite_lane=car.transform.position.x>-0.5; 
 		}
-		if(temp_50==true && ApplicationModel.isCrashed==false){ //* if our car is in opposite going it gets count as distance
+		if(in_opposite_lane==true && ApplicationModel.isCrashed==false){ //* if our car is in opposite going it gets count as distance
 			is_in_opposite=true;
 			// update_speed_type marks the first frame in the oncoming lane, so distance_covered2
 			// records the entry point once per stretch.
@@ -1143,12 +1143,12 @@ public class game_controller : MonoBehaviour {
 		if(out_of_track==true && absVelo< 5){
 			time_out+=Time.deltaTime;
 			if(time_out>3){
-				Vector3 temp_x=car.transform.position;
+				Vector3 on_lane=car.transform.position;
 				if(ApplicationModel.is_left_handed==0){
-				temp_x.x=0;
+				on_lane.x=0;
 				}
-				else{temp_x.x=-3.6f;}
-				car.transform.position=temp_x;
+				else{on_lane.x=-3.6f;}
+				car.transform.position=on_lane;
 			}
 		}else{
 			time_out=0;
@@ -1159,10 +1159,10 @@ public class game_controller : MonoBehaviour {
 			// Each probe is a 0.1-radius sphere placed 0.8 beyond half the car's width, 0.2 up and
 			// 1 unit ahead or behind. A hit on both the ahead and behind probe of one side counts
 			// as a close pass.
-			bool forwardRight=checkRow(x_size/2+0.8f,0.2f,1.0f);
-			bool forwardLeft=checkRow(x_size/2+0.8f,0.2f,-1.0f);
-			bool behindRight=checkRow(-x_size/2-0.8f,0.2f,1.0f);
-			bool behindLeft=checkRow(-x_size/2-0.8f,0.2f,-1.0f);
+			bool right_ahead=checkRow(x_size/2+0.8f,0.2f,1.0f);
+			bool right_behind=checkRow(x_size/2+0.8f,0.2f,-1.0f);
+			bool left_ahead=checkRow(-x_size/2-0.8f,0.2f,1.0f);
+			bool left_behind=checkRow(-x_size/2-0.8f,0.2f,-1.0f);
 			Vector3 text_pos=text_3d.transform.position;
 			// The "+20" text rises 1/80 of a unit per unit driven and is hidden once the car has
 			// gone 15 units past the pass.
@@ -1182,7 +1182,7 @@ public class game_controller : MonoBehaviour {
 			}
 			// isTouching latches after a pass is scored and is cleared only when both probes on
 			// that side are clear. Staying beside the same car therefore scores 20 only once.
-			if(forwardRight==true && forwardLeft==true && isTouching==false)
+			if(right_ahead==true && right_behind==true && isTouching==false)
 			{
 				if(!overtake_sound.isPlaying){
 				overtake_sound.Play();
@@ -1199,12 +1199,12 @@ public class game_controller : MonoBehaviour {
 				text_3d.transform.LookAt(this.gameObject.transform.position);
 				overtake_number_position=distance_covered;
 			}
-			if(forwardRight==false && forwardLeft==false)
+			if(right_ahead==false && right_behind==false)
 			{
 				isTouching=false;
 			}	
 			 
-			if(behindRight==true && behindLeft==true && isTouching2==false)
+			if(left_ahead==true && left_behind==true && isTouching2==false)
 			{ 
 				if(!overtake_sound.isPlaying){
 				overtake_sound.Play();
@@ -1218,7 +1218,7 @@ public class game_controller : MonoBehaviour {
 				text_3d.transform.LookAt(this.gameObject.transform.position);
 				overtake_number_position=distance_covered;
 			}
-			if(behindRight==false && behindLeft==false)
+			if(left_ahead==false && left_behind==false)
 			{
 				isTouching2=false;
 			}
@@ -1388,12 +1388,12 @@ public class game_controller : MonoBehaviour {
 		// so that reaching it streams the following part in. z_offset folds in the -50 shifts made
 		// while browsing cars. Example: i=3 with z_offset=-100 puts both the part and the trigger
 		// at z=1400.
-		temp0.z=i*500+z_offset;
+		next_part_position.z=i*500+z_offset;
 		for_triger=i*500;
 		temp.z=for_triger+z_offset;
 		this.triger.transform.position=temp;
 		i++;
-		part.transform.position=temp0;
+		part.transform.position=next_part_position;
 	}
 	}
 	public void input_button(string input){
@@ -1748,7 +1748,7 @@ public class game_controller : MonoBehaviour {
 			// Colour buttons change the shared base material, so every car using that material
 			// changes too. i_c records the chosen index for the race HUD.
 			if(isUnlocked1==true){
-				Material gh=car.GetComponent<spcification>().car_mat;
+				Material car_mat=car.GetComponent<spcification>().car_mat;
 				int dynamic_width=w60;
 				int dy_h=h25;
 
@@ -1756,31 +1756,31 @@ public class game_controller : MonoBehaviour {
 				GUI.DrawTexture(new Rect(Screen.width/2-scale_widht(220)-offset_horizantal,dy_h,dynamic_width,dynamic_width),circle_color_edge);
 				GUI.DrawTexture(new Rect(Screen.width/2-scale_widht(220)-offset_horizantal,dy_h,dynamic_width,dynamic_width),textures_diff_color[3]);
 				if(GUI.Button(new Rect(Screen.width/2-scale_widht(220)-offset_horizantal,dy_h,dynamic_width,dynamic_width),string.Empty, loading_style) ){
-					gh.color=traffic.colors[3];	i_c=3;	}
+					car_mat.color=traffic.colors[3];	i_c=3;	}
 				GUI.DrawTexture(new Rect(Screen.width/2-scale_widht(145)-offset_horizantal,dy_h,dynamic_width,dynamic_width),circle_color_edge);
 				GUI.DrawTexture(new Rect(Screen.width/2-scale_widht(145)-offset_horizantal,dy_h,dynamic_width,dynamic_width),textures_diff_color[0]);
 				if(GUI.Button(new Rect(Screen.width/2-scale_widht(145)-offset_horizantal,dy_h,dynamic_width,dynamic_width),string.Empty, loading_style) ){
-					gh.color=traffic.colors[0];	i_c=0;	}
+					car_mat.color=traffic.colors[0];	i_c=0;	}
 				GUI.DrawTexture(new Rect(Screen.width/2-scale_widht(70)-offset_horizantal,dy_h,dynamic_width,dynamic_width),circle_color_edge);
 				GUI.DrawTexture(new Rect(Screen.width/2-scale_widht(70)-offset_horizantal,dy_h,dynamic_width,dynamic_width),textures_diff_color[1]);
 				if(GUI.Button(new Rect(Screen.width/2-scale_widht(70)-offset_horizantal,dy_h,dynamic_width,dynamic_width),string.Empty, loading_style) ){
-					gh.color=traffic.colors[1];	i_c=1;	}
+					car_mat.color=traffic.colors[1];	i_c=1;	}
 				GUI.DrawTexture(new Rect(Screen.width/2+scale_widht(5)-offset_horizantal,dy_h,dynamic_width,dynamic_width),circle_color_edge);
 				GUI.DrawTexture(new Rect(Screen.width/2+scale_widht(5)-offset_horizantal,dy_h,dynamic_width,dynamic_width),textures_diff_color[2]);
 				if(GUI.Button(new Rect(Screen.width/2+scale_widht(5)-offset_horizantal,dy_h,dynamic_width,dynamic_width),string.Empty, loading_style) ){
-					gh.color=traffic.colors[2];	i_c=2;	}
+					car_mat.color=traffic.colors[2];	i_c=2;	}
 				GUI.DrawTexture(new Rect(Screen.width/2+scale_widht(80)-offset_horizantal,dy_h,dynamic_width,dynamic_width),circle_color_edge);
 				GUI.DrawTexture(new Rect(Screen.width/2+scale_widht(80)-offset_horizantal,dy_h,dynamic_width,dynamic_width),textures_diff_color[4]);
 				if(GUI.Button(new Rect(Screen.width/2+scale_widht(80)-offset_horizantal,dy_h,dynamic_width,dynamic_width),string.Empty, loading_style) ){
-					gh.color=traffic.colors[4];	i_c=4;	}
+					car_mat.color=traffic.colors[4];	i_c=4;	}
 				GUI.DrawTexture(new Rect(Screen.width/2+scale_widht(155)-offset_horizantal,dy_h,dynamic_width,dynamic_width),circle_color_edge);
 				GUI.DrawTexture(new Rect(Screen.width/2+scale_widht(155)-offset_horizantal,dy_h,dynamic_width,dynamic_width),textures_diff_color[5]);
 				if(GUI.Button(new Rect(Screen.width/2+scale_widht(155)-offset_horizantal,dy_h,dynamic_width,dynamic_width),string.Empty, loading_style) ){
-					gh.color=traffic.colors[5];	i_c=5;	}
+					car_mat.color=traffic.colors[5];	i_c=5;	}
 				GUI.DrawTexture(new Rect(Screen.width/2+scale_widht(230)-offset_horizantal,dy_h,dynamic_width,dynamic_width),circle_color_edge);
 				GUI.DrawTexture(new Rect(Screen.width/2+scale_widht(230)-offset_horizantal,dy_h,dynamic_width,dynamic_width),textures_diff_color[6]);
 				if(GUI.Button(new Rect(Screen.width/2+scale_widht(230)-offset_horizantal,dy_h,dynamic_width,dynamic_width),string.Empty, loading_style) ){
-					gh.color=traffic.colors[6];	i_c=6;}
+					car_mat.color=traffic.colors[6];	i_c=6;}
 			}
 
 			GUI.DrawTexture(new Rect(scale_widht(10),Screen.height-scale_height(130),scale_widht(200),h120),rect_menu_rounded);

@@ -134,9 +134,9 @@ Vector3 postion_car;
 		else
 			isInForward =false;
 		float pcX;
-		float pcY;
+		float yaw;
 		pcX = postion_car.x;
-		pcY = transform.eulerAngles.y;
+		yaw = transform.eulerAngles.y;
 		//braking for controll the speed of rocket car in forward phase
 		//in back site the rocket car is ahead of racing cart and it has not nead to breack
 		braking = false;
@@ -167,7 +167,7 @@ Vector3 postion_car;
 
 		if(current_row ==1)
 		{
-			if( pcX > 2.75f && pcX < 4.74f && (pcY > 358 || pcY < 2) )
+			if( pcX > 2.75f && pcX < 4.74f && (yaw > 358 || yaw < 2) )
 			{
 				
 				ms.follow_offset = leveled_offset;
@@ -189,7 +189,7 @@ Vector3 postion_car;
 		}
 		else if(current_row == 2)
 		{
-			if( pcX > -1.19f && pcX < 1.19f && (pcY > 358 || pcY < 2) )
+			if( pcX > -1.19f && pcX < 1.19f && (yaw > 358 || yaw < 2) )
 			{
 				
 				ms.follow_offset = leveled_offset;
@@ -209,7 +209,7 @@ Vector3 postion_car;
 		}
 		else if(current_row == 3)
 		{
-			if( pcX > -4.64f && pcX < -2.64f && (pcY > 358 || pcY < 2) )
+			if( pcX > -4.64f && pcX < -2.64f && (yaw > 358 || yaw < 2) )
 			{		
 				ms.follow_offset = leveled_offset;
 				GetComponent<Rigidbody>().angularDrag = angular_Rest_drag;
@@ -232,7 +232,7 @@ Vector3 postion_car;
 
 		else if(current_row == 4)
 		{
-			if( pcX >( - 7 - 1 ) && pcX < ( - 7 + 1) && (pcY > 358 || pcY < 2) )
+			if( pcX >( - 7 - 1 ) && pcX < ( - 7 + 1) && (yaw > 358 || yaw < 2) )
 			{
 				
 				ms.follow_offset = leveled_offset;
@@ -272,14 +272,14 @@ Vector3 postion_car;
 		
 		
 		//reduce speed of cart in turns
-		if(pcY > angul1 && pcY < angul1 + 15)
+		if(yaw > angul1 && yaw < angul1 + 15)
 		{
 			Vector3 v = transform.eulerAngles;
 			v.y = angul1;
 			transform.eulerAngles = v;
 		}
 		// Mirrors the check above for left turns, snapping to 360 - angul1, 330 by default.
-		if(pcY < (360 - angul1) && pcY > (360 - angul1) - 15 )
+		if(yaw < (360 - angul1) && yaw > (360 - angul1) - 15 )
 		{
 			Vector3 v = transform.eulerAngles;
 			v.y = 360 - angul1;
@@ -304,29 +304,29 @@ Vector3 postion_car;
 	/// Checks a box as long as the car at the current z in the given lane; an unknown lane uses x =
 	/// 0.
 	/// </summary>
-	bool is_row_side_emty(int for_check)
+	bool is_row_side_emty(int row)
 	{
-		float a= 0;
+		float lane_x= 0;
 		float pcZ = postion_car.z;
-		if(for_check == 1)
+		if(row == 1)
 		{
-			a = 3.75f;
+			lane_x = 3.75f;
 		}
-		if(for_check == 2)
+		if(row == 2)
 		{
-			a = .19f;
+			lane_x = .19f;
 		}
-		if(for_check == 3)
+		if(row == 3)
 		{
-			a = -3.64f;
+			lane_x = -3.64f;
 		}
-		if(for_check == 4)
+		if(row == 4)
 		{
-			a = -7;
+			lane_x = -7;
 		}
 		// Any collider in the box counts as blocked, the car's own body included if it overlaps
 		// the box.
-		return !Physics.CheckBox(new Vector3(a, .8f, pcZ), new Vector3(1.3f,.5f,(z_size / 2)));
+		return !Physics.CheckBox(new Vector3(lane_x, .8f, pcZ), new Vector3(1.3f,.5f,(z_size / 2)));
 	}
 	void row1_action()
 	{
@@ -560,29 +560,29 @@ Vector3 postion_car;
 		}
 	}
 	/// <summary>
-	/// i1 picks the lane centre x; i2 sets the probe distance, where 1 is the near cell and 2 the
+	/// row picks the lane centre x; cell sets the probe distance, where 1 is the near cell and 2 the
 	/// far one.
 	/// </summary>
-	bool isEmty (int i1 , int i2)
+	bool isEmty (int row , int cell)
 	{
 		
-		float a = 0;
+		float lane_x = 0;
 		
-		if(i1 == 1)
+		if(row == 1)
 		{
-			a = 3.75f;
+			lane_x = 3.75f;
 		}
-		if(i1 == 2)
+		if(row == 2)
 		{
-			a = .19f;
+			lane_x = .19f;
 		}
-		if(i1 == 3)
+		if(row == 3)
 		{
-			a = -3.64f;
+			lane_x = -3.64f;
 		}
-		if(i1 == 4)
+		if(row == 4)
 		{
-			a = -7;
+			lane_x = -7;
 		}
 
 
@@ -591,8 +591,8 @@ Vector3 postion_car;
 		length_check_collider = offset_check2;
 
 		float pc = postion_car.z + (z_size/2) ;
-		// Example with z_size 4, velo 16 and i2 1: pc = z + 2, mid = pc + 3 + 3 + 0.5 = z + 8.5.
-		float mid_probe = pc + length_check_collider * i2 + offset_check2 + 0.5f * i2;
+		// Example with z_size 4, velo 16 and cell 1: pc = z + 2, mid = pc + 3 + 3 + 0.5 = z + 8.5.
+		float mid_probe = pc + length_check_collider * cell + offset_check2 + 0.5f * cell;
 		
 		// The probe cube sits just ahead of the front bumper in the car's own lane, not in the
 		// lane being checked.
@@ -602,7 +602,7 @@ Vector3 postion_car;
 
 
 		// length_check_collider is used as the half extent, so the box is twice that long along z.
-		return !Physics.CheckBox(new Vector3(a, .8f, mid_probe), new Vector3(1.3f,.5f,(length_check_collider)));
+		return !Physics.CheckBox(new Vector3(lane_x, .8f, mid_probe), new Vector3(1.3f,.5f,(length_check_collider)));
 
 	}
 
