@@ -347,7 +347,7 @@ public class game_controller : MonoBehaviour {
 			ApplicationModel.isRacing_car_finished=false;
 			ApplicationModel.isWin=false;
 		}
-		base.GetComponent<traffic_car>().replay();
+		GetComponent<traffic_car>().replay();
 		ApplicationModel.isCrashed=false;
 		car.GetComponent<Drivetrain>().gear=2;
 	}
@@ -530,16 +530,16 @@ public class game_controller : MonoBehaviour {
 		// The rival colour is drawn from 7 entries and drawn again at most twice if it matches the
 		// base material. After that a match can still stand.
 		int random_color=Random.Range(0,7);
-		temp_mat.color=base.GetComponent<traffic_car>().colors[random_color];
+		temp_mat.color=GetComponent<traffic_car>().colors[random_color];
 		if(temp_mat.color==racing_car.GetComponent<spcification>().car_mat.color)
 		{
 			random_color=Random.Range(0,7);
-			temp_mat.color=base.GetComponent<traffic_car>().colors[random_color];
+			temp_mat.color=GetComponent<traffic_car>().colors[random_color];
 		}
 		if(temp_mat.color==racing_car.GetComponent<spcification>().car_mat.color)
 		{
 			random_color=Random.Range(0,7);
-			temp_mat.color=base.GetComponent<traffic_car>().colors[random_color];
+			temp_mat.color=GetComponent<traffic_car>().colors[random_color];
 		}
 
 		if(racing_car.GetComponent<spcification>().car_number!=10){
@@ -667,9 +667,9 @@ public class game_controller : MonoBehaviour {
 		TEXT.transform.parent=racing_car.transform;
 		TEXT.transform.localPosition=new Vector3(0,1.5f,0);
 		TEXT.transform.eulerAngles=new Vector3(0,0,180);
-		base.GetComponent<show_settings>().racing_car=text_color;
-		base.GetComponent<show_settings>().car=text_color2;
-		base.GetComponent<show_settings>().reSet_colors=true;
+		GetComponent<show_settings>().racing_car=text_color;
+		GetComponent<show_settings>().car=text_color2;
+		GetComponent<show_settings>().reSet_colors=true;
 
 		// A stretched plane is laid along the race course. Scale 600 on z covers the span between
 		// the start and finish parts.
@@ -877,8 +877,8 @@ public class game_controller : MonoBehaviour {
 		if(ApplicationModel.level==0 && car && ApplicationModel.show_s==false && loading_index==0){
 				show_main_menu();
 			ApplicationModel.car=car;
-			base.GetComponent<show_settings>().show_top3();
-			base.GetComponent<show_settings>().show_bars();
+			GetComponent<show_settings>().show_top3();
+			GetComponent<show_settings>().show_bars();
 		}	
 		
 	}
@@ -1312,7 +1312,7 @@ public class game_controller : MonoBehaviour {
 				car.GetComponent<Drivetrain>().automatic=true;
 				start_timer_change_camera=true;
 				update_target=true;
-				base.GetComponent<CarCameras>().target=car.transform;
+				GetComponent<CarCameras>().target=car.transform;
 				ApplicationModel.car=car;
 				light_car.transform.parent=null;
 				// allParts entries may already be destroyed after a run. open_main_menu rebuilds
@@ -1654,7 +1654,7 @@ public class game_controller : MonoBehaviour {
 		car.transform.eulerAngles=Vector3.zero;
 		car.GetComponent<Rigidbody>().velocity=Vector3.zero;
 		car.GetComponent<Rigidbody>().isKinematic=false;
-		base.GetComponent<CarCameras>().target=car.transform;
+		GetComponent<CarCameras>().target=car.transform;
 		update_target=true;
 		un_mute();
 	}
