@@ -347,7 +347,7 @@ public class game_controller : MonoBehaviour {
 			ApplicationModel.isRacing_car_finished=false;
 			ApplicationModel.isWin=false;
 		}
-		GetComponent<traffic_car>().replay();
+		traffic.replay();
 		ApplicationModel.isCrashed=false;
 		car.GetComponent<Drivetrain>().gear=2;
 	}
@@ -530,16 +530,16 @@ public class game_controller : MonoBehaviour {
 		// The rival colour is drawn from 7 entries and drawn again at most twice if it matches the
 		// base material. After that a match can still stand.
 		int random_color=Random.Range(0,7);
-		temp_mat.color=GetComponent<traffic_car>().colors[random_color];
+		temp_mat.color=traffic.colors[random_color];
 		if(temp_mat.color==racing_car.GetComponent<spcification>().car_mat.color)
 		{
 			random_color=Random.Range(0,7);
-			temp_mat.color=GetComponent<traffic_car>().colors[random_color];
+			temp_mat.color=traffic.colors[random_color];
 		}
 		if(temp_mat.color==racing_car.GetComponent<spcification>().car_mat.color)
 		{
 			random_color=Random.Range(0,7);
-			temp_mat.color=GetComponent<traffic_car>().colors[random_color];
+			temp_mat.color=traffic.colors[random_color];
 		}
 
 		if(racing_car.GetComponent<spcification>().car_number!=10){
